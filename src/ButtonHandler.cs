@@ -49,7 +49,8 @@ public class ButtonHandler : MonoBehaviour
 			}
 			else if (currentActiveLevel != null &&
 				LevelCompleteScreen.activeSelf == false &&
-				ExitMenu.activeSelf == false)
+				ExitMenu.activeSelf == false &&
+				HowToUsePanel.activeSelf == false)
 			{
 				OnButtonInGameBack();
 			}

@@ -192,7 +192,7 @@ public class DragableObject : MonoBehaviour
 			}
 			else
 			{
-				transform.position = new Vector3(transform.position.x + xDiff, transform.position.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x - xDiff, transform.position.y, transform.position.z);
 			}
 		}
 
@@ -221,7 +221,7 @@ public class DragableObject : MonoBehaviour
 			}
 			else
 			{
-				transform.position = new Vector3(transform.position.x, transform.position.y + yDiff, transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y - yDiff, transform.position.z);
 			}
 		}
 

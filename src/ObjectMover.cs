@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum ObjectType
-{
-    Horizontal,
-    Vertical
-}
 /// <summary>
 /// Mouse-driven drag: a press over any collider not tagged "Background" starts the drag, and
 /// release ends it.
@@ -76,6 +71,7 @@ public class ObjectMover : MonoBehaviour
 
     private void OnDragEnd()
     {
+        currentObject.fixPosition(initPos);
         mouseDown = false;
     }
     

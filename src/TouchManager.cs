@@ -22,13 +22,13 @@ public class TouchManager : MonoBehaviour
         if (isTouched == false && GetTouchState() == true)   //touch started
         {
             if (ProcessTouchedObject() == true)
-                currentDragableObject.OnTouch(mouseClicked: true);
+                currentDragableObject.OnTouch(state: true);
             isTouched = true;
         }
         else if (isTouched == true && GetTouchState() == false) //touch ended
         {
             if (currentDragableObject != null)
-                currentDragableObject.OnTouch(mouseClicked: false);
+                currentDragableObject.OnTouch(state: false);
             isTouched = false;
         }
     }
