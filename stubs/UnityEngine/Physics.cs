@@ -34,7 +34,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -126,7 +125,7 @@ namespace UnityEngine
 				if (inside || near > far)
 					continue;
 				maxDistance = near;
-				hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, distance = near, collider = box };
+				hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, collider = box };
 			}
 			return hitInfo.collider != null;
 		}
