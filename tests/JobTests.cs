@@ -42,8 +42,7 @@ public class JobTests : Play
 	[Fact]
 	public void TouchDragSlidesBlockUpToItsNeighbourAndCountsMove()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		string shown = Type("drag Car2 0 -12");
 		Assert.Contains("Car2 (16.4, 6.15)", shown);
 		Assert.Contains("Moves: 1", shown);
@@ -52,8 +51,7 @@ public class JobTests : Play
 	[Fact]
 	public void SolvingLevelShowsStarsAndSavesProgress()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		Assert.Contains("complete: Next, CompleteReset, CompleteBack, CompleteHome, Star1, Star2, Star3, Excellent", Type(SolveLevel0));
 		Assert.Contains("levels: 0 open ***, 1 open ---, 2 locked", Type("tap CompleteHome", "tap Play"));
 		Open();
@@ -64,8 +62,7 @@ public class JobTests : Play
 	[Fact]
 	public void UndoStepsBackOneMoveAndResetPutsEveryBlockBack()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		Assert.Contains("Moves: 0\nLevel0: MainBox (2.05, 12.3), Car1 (12.3, 10.25), Car2 (16.4, 14.35)", Type("tap Undo"));
 		Type("drag Car2 0 -12", "drag Car1 0 8.2");
 		Assert.Contains("Moves: 1\nLevel0: MainBox (2.05, 12.3), Car1 (12.3, 10.25), Car2 (16.4, 6.15)", Type("tap Undo"));
@@ -76,8 +73,7 @@ public class JobTests : Play
 	[Fact]
 	public void CompletionScreenNextResetBackAndHome()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		Type(SolveLevel0);
 		string next = Type("tap Next");
 		Assert.DoesNotContain("[ad]", next);
@@ -99,8 +95,7 @@ public class JobTests : Play
 	[Fact]
 	public void BackAndEscapeInLevelReturnToSelection()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		string back = Type("tap Back");
 		Assert.Contains("[music] home music\nscreens: LevelSelectionScreen", back);
 		Assert.DoesNotContain("Level0:", back);
@@ -189,8 +184,7 @@ public class JobTests : Play
 	[Fact]
 	public void MouseDragMovesBlockAlongItsAxisAndSnaps()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		Assert.Contains("Car1 (12.3, 14.35)", Type("mouse Car1 3 5"));
 	}
 }

@@ -48,6 +48,12 @@ public abstract class Play : IDisposable
 
 	protected string ToGame() { return Type("wait 6", "tap Start"); }
 
+	protected void ToLevel0()
+	{
+		ToGame();
+		Type("tap Play", "tap 0");
+	}
+
 	protected static readonly string[] SolveLevel0 = { "drag Car2 0 -12", "drag Car1 0 8.2", "drag MainBox 30 0" };
 	protected static readonly string[] SolveLevel1 = { "drag Car1 0 -20", "drag MainBox 30 0" };
 

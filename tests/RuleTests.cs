@@ -53,8 +53,7 @@ public class RuleTests : Play
 	[Fact]
 	public void BlockStopsAtWallAndSnapsToNearestCellBothWays()
 	{
-		ToGame();
-		Type("tap Play", "tap 0");
+		ToLevel0();
 		// Each drag from where the last one left the block; a move over 4 units counts.
 		foreach ((string drag, string block, string moves) in new[] {
 			("drag Car1 0 20", "Car1 (12.3, 18.45)", "Moves: 1"),
