@@ -251,7 +251,7 @@ public class ButtonHandler : MonoBehaviour
 
 		if (levelName != null)
 		{
-			// Going back from Level0 gives "Level-1", which Find does not locate.
+			// Level0 has no previous level, so going back from it replays it.
 			levelName = ReturnPreviousLevel(levelName);
 		}
 
@@ -278,7 +278,8 @@ public class ButtonHandler : MonoBehaviour
 	{
 		string levelNumberText = currentLevel.Substring(5);
 		int levelNumber = int.Parse(levelNumberText);
-		levelNumber -= 1;
+		if (levelNumber > 0)
+			levelNumber -= 1;
 		currentLevel = "Level" + levelNumber;
 		return currentLevel;
 	}

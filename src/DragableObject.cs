@@ -73,7 +73,7 @@ public class DragableObject : MonoBehaviour
 			snappingFlag = true;
 		}
 
-		else if (snappingFlag)
+		else if (!state && snappingFlag)
 		{
 			SnapObject();
 			snappingFlag = false;

@@ -31,6 +31,7 @@ public class ObjectHolder : MonoBehaviour
     public void setCurrentObject(GameObject thisObject)
     {
         currentObject = thisObject;
+        depth = getPosition().z;
         initMousePos = Input.mousePosition;
         if (currentObject.CompareTag("Horizontal"))
             diffrence = Camera.main.ScreenToWorldPoint(initMousePos).x - getPosition().x;
@@ -56,7 +57,7 @@ public class ObjectHolder : MonoBehaviour
                 // Example with step 4.1: an offset of 7.0 leaves remainder 2.9, which is above
                 // 2.05, so the block moves +1.2 to 8.2. An offset of 5.0 leaves 0.9 and moves back
                 // to 4.1. The C# remainder keeps the sign of the offset, so a negative remainder
-                // always takes the subtract branch.
+                // below -2.05 moves on to the next cell to the left in the same way.
                 MoveHorizontal((getPosition().x - startPos.x) % moveStepThresholdHorizontal);
             }
             else if (currentObject.CompareTag("Vertical"))
@@ -148,6 +149,10 @@ public class ObjectHolder : MonoBehaviour
         {
             currentObject.transform.position = new Vector3(currentObject.transform.position.x + (moveStepThresholdHorizontal - xDiff), currentObject.transform.position.y, depth);
         }
+        else if (xDiff < -moveStepThresholdHorizontal / 2)
+        {
+            currentObject.transform.position = new Vector3(currentObject.transform.position.x - (moveStepThresholdHorizontal + xDiff), currentObject.transform.position.y, depth);
+        }
         else
         {
             currentObject.transform.position = new Vector3(currentObject.transform.position.x - xDiff, currentObject.transform.position.y, depth);
@@ -159,6 +164,10 @@ public class ObjectHolder : MonoBehaviour
         if (yDiff > moveStepThresholdVertical / 2)
         {
             currentObject.transform.position = new Vector3(currentObject.transform.position.x, currentObject.transform.position.y + (moveStepThresholdVertical - yDiff), depth);
+        }
+        else if (yDiff < -moveStepThresholdVertical / 2)
+        {
+            currentObject.transform.position = new Vector3(currentObject.transform.position.x, currentObject.transform.position.y - (moveStepThresholdVertical + yDiff), depth);
         }
         else
         {

@@ -41,7 +41,7 @@ public class TouchManager : MonoBehaviour
         if (Physics.Raycast(ray, out hitInfo, 50f, layerMask))
         {
             currentDragableObject = hitInfo.collider.GetComponent<DragableObject>();
-            return true;
+            return currentDragableObject != null;
         }
         return false;
     }

@@ -46,6 +46,14 @@ public class JobTests : Play
 		string shown = Type("drag Car2 0 -12");
 		Assert.Contains("Car2 (16.4, 6.15)", shown);
 		Assert.Contains("Moves: 1", shown);
+		// A second press mid-drag does not snap the block.
+		DragableObject car = GameObject.Find("Car1").GetComponent<DragableObject>();
+		Input.mousePosition = car.transform.position;
+		car.OnTouch(true);
+		Input.mousePosition = new Vector3(12.3f, 13f, 0);
+		Engine.Frame();
+		car.OnTouch(true);
+		Assert.Equal(13f, car.transform.position.y, 3);
 	}
 
 	[Fact]
@@ -74,6 +82,8 @@ public class JobTests : Play
 	public void CompletionScreenNextResetBackAndHome()
 	{
 		ToLevel0();
+		Type(SolveLevel0);
+		Assert.Contains("Level: 1, Moves: 0\nLevel0: MainBox (2.05, 12.3)", Type("tap CompleteBack"));
 		Type(SolveLevel0);
 		string next = Type("tap Next");
 		Assert.DoesNotContain("[ad]", next);
@@ -186,5 +196,7 @@ public class JobTests : Play
 	{
 		ToLevel0();
 		Assert.Contains("Car1 (12.3, 14.35)", Type("mouse Car1 3 5"));
+		Assert.Contains("Car1 (12.3, 10.25)", Type("mouse Car1 0 -3"));
+		Assert.Contains("Car3 (10.25, 0)", Type("mouse Car3 -3 0"));
 	}
 }
