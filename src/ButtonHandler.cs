@@ -150,7 +150,7 @@ public class ButtonHandler : MonoBehaviour
 		if (currentActiveLevel != null)
 		{
 			// Only direct children of the level are searched for draggable blocks.
-			Transform curretLevelTransform = GameLevels.transform.Find(currentActiveLevel.ToString());
+			Transform curretLevelTransform = GameLevels.transform.Find(currentActiveLevel);
 
 			//for dragable objects
 			foreach (Transform child in curretLevelTransform)
@@ -175,8 +175,8 @@ public class ButtonHandler : MonoBehaviour
 		{
 			// The last record holds the block and where it was before that drag, so undo only
 			// steps back one move at a time.
-			Transform transformToMove = new ObjectHandler(GameManager.instance.instaceObjectHandler[GameManager.instance.instaceObjectHandler.Count - 1] as ObjectHandler).boxObject;
-			transformToMove.position = new ObjectHandler(GameManager.instance.instaceObjectHandler[GameManager.instance.instaceObjectHandler.Count - 1] as ObjectHandler).position;
+			Transform transformToMove = (GameManager.instance.instaceObjectHandler[GameManager.instance.instaceObjectHandler.Count - 1] as ObjectHandler).boxObject;
+			transformToMove.position = (GameManager.instance.instaceObjectHandler[GameManager.instance.instaceObjectHandler.Count - 1] as ObjectHandler).position;
 
 			GameManager.instance.instaceObjectHandler.RemoveAt(GameManager.instance.instaceObjectHandler.Count - 1);
 

@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour
 
 	void Start()
 	{
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	/// <summary>

@@ -14,7 +14,7 @@ public class TouchManager : MonoBehaviour
     void Start()
     {
         // Replaces any inspector-assigned camera with the first Camera found in the scene.
-        camera = Object.FindObjectOfType<Camera>().GetComponent<Camera>();
+        camera = Object.FindObjectOfType<Camera>();
     }
 
     void Update()
