@@ -36,7 +36,7 @@ public class AdvertisementsManager : MonoBehaviour
 
         // Each new ad object gets its own close handler. On close, the shown ad is destroyed and a
         // fresh one requested for the next screen.
-        adMob_Interstitial_1.OnAdClosed += new EventHandler<EventArgs>(AdMob_Insterstitial_1_OnAdClosed);
+        adMob_Interstitial_1.OnAdClosed += new EventHandler<EventArgs>(AdMob_Interstitial_1_OnAdClosed);
     }
 
     private bool ShowAdmobInterstitial_1()
@@ -57,7 +57,7 @@ public class AdvertisementsManager : MonoBehaviour
             adMob_Interstitial_1.Destroy();
     }
 
-    void AdMob_Insterstitial_1_OnAdClosed(object sender, EventArgs e)
+    void AdMob_Interstitial_1_OnAdClosed(object sender, EventArgs e)
     {
         DestroyAdmobInterstitial_1();
         RequestAdmobInterstitial_1();

@@ -107,7 +107,7 @@ public class ButtonHandler : MonoBehaviour
 		GameManager.instance.LabelLevelName.GetComponent<Text>().text = "Level: " + displayLevelNumber;
 
 		// Starts a fresh undo list, so moves from a previous level cannot be undone here.
-		GameManager.instance.instaceObjectHandler.Clear();
+		GameManager.instance.objectHandlers.Clear();
 
 		// The audio index follows the displayed number, so index 0 stays the menu track.
 		SoundManager.instance.ChangeAudio(displayLevelNumber);
@@ -150,10 +150,10 @@ public class ButtonHandler : MonoBehaviour
 		if (currentActiveLevel != null)
 		{
 			// Only direct children of the level are searched for draggable blocks.
-			Transform curretLevelTransform = GameLevels.transform.Find(currentActiveLevel);
+			Transform currentLevelTransform = GameLevels.transform.Find(currentActiveLevel);
 
 			//for dragable objects
-			foreach (Transform child in curretLevelTransform)
+			foreach (Transform child in currentLevelTransform)
 			{
 				if (child.GetComponent<DragableObject>() != null)
 				{
@@ -164,24 +164,24 @@ public class ButtonHandler : MonoBehaviour
 
 			GameManager.instance.LabelMoves.GetComponent<Text>().text = "Moves: 0";
 
-			GameManager.instance.instaceObjectHandler.Clear();
+			GameManager.instance.objectHandlers.Clear();
 		}
 	}
 
 	public void OnButtonInGameUndo()
 	{
 		SoundManager.instance.PlaySound();
-		if (GameManager.instance.instaceObjectHandler.Count > 0)
+		if (GameManager.instance.objectHandlers.Count > 0)
 		{
 			// The last record holds the block and where it was before that drag, so undo only
 			// steps back one move at a time.
-			Transform transformToMove = (GameManager.instance.instaceObjectHandler[GameManager.instance.instaceObjectHandler.Count - 1] as ObjectHandler).boxObject;
-			transformToMove.position = (GameManager.instance.instaceObjectHandler[GameManager.instance.instaceObjectHandler.Count - 1] as ObjectHandler).position;
+			Transform transformToMove = (GameManager.instance.objectHandlers[GameManager.instance.objectHandlers.Count - 1] as ObjectHandler).boxObject;
+			transformToMove.position = (GameManager.instance.objectHandlers[GameManager.instance.objectHandlers.Count - 1] as ObjectHandler).position;
 
-			GameManager.instance.instaceObjectHandler.RemoveAt(GameManager.instance.instaceObjectHandler.Count - 1);
+			GameManager.instance.objectHandlers.RemoveAt(GameManager.instance.objectHandlers.Count - 1);
 
 			// The move count is the list length, so undo lowers it by one.
-			GameManager.instance.LabelMoves.GetComponent<Text>().text = "Moves: " + GameManager.instance.instaceObjectHandler.Count;
+			GameManager.instance.LabelMoves.GetComponent<Text>().text = "Moves: " + GameManager.instance.objectHandlers.Count;
 		}
 	}
 
@@ -221,7 +221,7 @@ public class ButtonHandler : MonoBehaviour
 		}
 
 		StartCoroutine(FadingInOut(0.2f, LevelCompleteScreen, GameLevels.transform.Find(levelName).gameObject));
-		GameManager.instance.instaceObjectHandler.Clear();
+		GameManager.instance.objectHandlers.Clear();
 
 		labelMoves.GetComponent<Text>().text = "Moves: 0";
 
@@ -258,7 +258,7 @@ public class ButtonHandler : MonoBehaviour
 		GameLevels.transform.Find(levelName).gameObject.SetActive(true);
 		LevelCompleteScreen.SetActive(false);
 
-		GameManager.instance.instaceObjectHandler.Clear();
+		GameManager.instance.objectHandlers.Clear();
 
 		labelMoves.GetComponent<Text>().text = "Moves: 0";
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class DisplayLevelStars : MonoBehaviour
 {
-	float levelBestMoves;
+	float levelStars;
 
 	public Sprite stars;
 	public Sprite stars_bg;
@@ -26,21 +26,21 @@ public class DisplayLevelStars : MonoBehaviour
 		star3 = transform.Find("Stars").Find("Star3").GetComponent<Image>();
 
 		// The saved value is a star count from 1 to 3, not a move count, despite the key name.
-		levelBestMoves = PlayerPrefs.GetInt("TAG_UNBLOCKCAR_LEVELMOVES_FOR" + int.Parse(transform.name));
+		levelStars = PlayerPrefs.GetInt("TAG_UNBLOCKCAR_LEVELMOVES_FOR" + int.Parse(transform.name));
 
 		// With no saved key the star images keep whatever sprite they had.
 		if (PlayerPrefs.HasKey("TAG_UNBLOCKCAR_LEVELMOVES_FOR" + int.Parse(transform.name)))
 		{
 			//with all correct moves
 			//which stands for 3 stars in the name of the level
-			if (levelBestMoves == 3)
+			if (levelStars == 3)
 			{
 				star1.overrideSprite = stars;
 				star2.overrideSprite = stars;
 				star3.overrideSprite = stars;
 			}
 
-			else if (levelBestMoves == 2)
+			else if (levelStars == 2)
 			{
 				star1.overrideSprite = stars;
 				star2.overrideSprite = stars;

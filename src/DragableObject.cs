@@ -31,7 +31,7 @@ public class DragableObject : MonoBehaviour
 	Vector3 initPosition;
 	bool snappingFlag;
 	float horizontalMoveThreshold = 4.10f;
-	float veticalMoveThreshold = 4.10f;
+	float verticalMoveThreshold = 4.10f;
 
 	// Use this for initialization
 	void Start()
@@ -164,7 +164,7 @@ public class DragableObject : MonoBehaviour
 		else
 		{
 			float differenceOnY = transform.position.y - initPosition.y;
-			differenceOnY = differenceOnY % veticalMoveThreshold;
+			differenceOnY = differenceOnY % verticalMoveThreshold;
 			SnapVertical(differenceOnY);
 
 			//capture the movement of the block
@@ -215,9 +215,9 @@ public class DragableObject : MonoBehaviour
 		//snap it to the down side
 		if (yDiff < -2)
 		{
-			if (Mathf.Abs(yDiff) > veticalMoveThreshold / 2f)
+			if (Mathf.Abs(yDiff) > verticalMoveThreshold / 2f)
 			{
-				transform.position = new Vector3(transform.position.x, transform.position.y - (veticalMoveThreshold - Mathf.Abs(yDiff)), transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y - (verticalMoveThreshold - Mathf.Abs(yDiff)), transform.position.z);
 			}
 			else
 			{
@@ -228,9 +228,9 @@ public class DragableObject : MonoBehaviour
 		//snap it to the up side
 		else
 		{
-			if (yDiff > veticalMoveThreshold / 2f)
+			if (yDiff > verticalMoveThreshold / 2f)
 			{
-				transform.position = new Vector3(transform.position.x, transform.position.y + (veticalMoveThreshold - yDiff), transform.position.z);
+				transform.position = new Vector3(transform.position.x, transform.position.y + (verticalMoveThreshold - yDiff), transform.position.z);
 			}
 			else
 			{

@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour
 	public GameObject LabelMoves;
 	public GameObject LabelLevelName;
 
-	public IList instaceObjectHandler = new ArrayList();
+	public IList objectHandlers = new ArrayList();
 
 	// Use this for initialization
 	void Awake()
@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
 			nextButton.SetActive(true);
 		}
 
-		if (instaceObjectHandler.Count <= bestMove[currentLoadedLevel] + 1)
+		if (objectHandlers.Count <= bestMove[currentLoadedLevel] + 1)
 		{
 			thisLevelStar = 3;
 
@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviour
 			labels[2].SetActive(true);
 
 		}
-		else if (instaceObjectHandler.Count <= bestMove[currentLoadedLevel] + 3)
+		else if (objectHandlers.Count <= bestMove[currentLoadedLevel] + 3)
 		{
 			thisLevelStar = 2;
 
@@ -149,15 +149,15 @@ public class GameManager : MonoBehaviour
 
 	public void ObjectMotionCapture(Transform currTransform, Vector3 pos)
 	{
-		instaceObjectHandler.Add(new ObjectHandler(currTransform, pos));
+		objectHandlers.Add(new ObjectHandler(currTransform, pos));
 
 		//moves
-		LabelMoves.GetComponent<Text>().text = "Moves: " + instaceObjectHandler.Count;
+		LabelMoves.GetComponent<Text>().text = "Moves: " + objectHandlers.Count;
 	}
 
 	public int GetCurrentLevelMoves()
 	{
 		// Gives -1 on an empty list.
-		return (instaceObjectHandler.Count - 1);
+		return (objectHandlers.Count - 1);
 	}
 }

@@ -13,7 +13,7 @@ public class LevelManager : MonoBehaviour
 	public GameObject _camera;
 
 	string levelName;
-	string levelNameInt;
+	string levelNumberText;
 
 	int LevelCompletedPlayerPrefs;
 
@@ -51,8 +51,8 @@ public class LevelManager : MonoBehaviour
 	public void OnNewLevelComplete(string LevelCompletedName)
 	{
 		levelName = LevelCompletedName;
-		levelNameInt = levelName.Substring(5);
-		LevelCompleted = int.Parse(levelNameInt);
+		levelNumberText = levelName.Substring(5);
+		LevelCompleted = int.Parse(levelNumberText);
 		if (LevelCompleted == 0) 
 		{
 			PlayerPrefs.SetInt("FirstLevelPassed", 1);

@@ -14,7 +14,7 @@ public class ObjectHolder : MonoBehaviour
     private Vector3 initMousePos;
     private Vector3 prevMousePos;
 
-    private float diffrence;
+    private float difference;
 
     public ObjectHolder()
     {
@@ -34,9 +34,9 @@ public class ObjectHolder : MonoBehaviour
         depth = getPosition().z;
         initMousePos = Input.mousePosition;
         if (currentObject.CompareTag("Horizontal"))
-            diffrence = Camera.main.ScreenToWorldPoint(initMousePos).x - getPosition().x;
+            difference = Camera.main.ScreenToWorldPoint(initMousePos).x - getPosition().x;
         else
-            diffrence = Camera.main.ScreenToWorldPoint(initMousePos).y - getPosition().y;
+            difference = Camera.main.ScreenToWorldPoint(initMousePos).y - getPosition().y;
 
         // A zero prevMousePos makes the first moveObject call after selection only record the
         // pointer, not move the block.
@@ -108,12 +108,12 @@ public class ObjectHolder : MonoBehaviour
                 // Locks the off-axis coordinate and removes the grab offset, so the block slides
                 // along one axis under the finger.
                 pos.y = getPosition().y;
-                pos.x = pos.x - diffrence;
+                pos.x = pos.x - difference;
             }
             else if (currentObject.transform.CompareTag("Vertical"))
             {
                 pos.x = getPosition().x;
-                pos.y = pos.y - diffrence;
+                pos.y = pos.y - difference;
             }
             pos.z = getPosition().z;
             setPosition(pos);

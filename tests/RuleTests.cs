@@ -15,9 +15,9 @@ public class RuleTests : Play
 		// Level 0's best is 3 moves: up to 4 earn three stars, up to 6 two, more one.
 		foreach ((int moves, int shown, int saved) in new[] { (7, 1, 1), (6, 2, 2), (7, 1, 2), (5, 2, 2), (4, 3, 3) })
 		{
-			manager.instaceObjectHandler.Clear();
+			manager.objectHandlers.Clear();
 			for (int i = 0; i < moves; i++)
-				manager.instaceObjectHandler.Add(null);
+				manager.objectHandlers.Add(null);
 			manager.OnLevelComplete(0);
 			Assert.Equal(shown, manager.stars.Count(s => s.activeSelf));
 			Assert.Equal(saved, PlayerPrefs.GetInt("TAG_UNBLOCKCAR_LEVELMOVES_FOR0"));
