@@ -280,8 +280,7 @@ public class ButtonHandler : MonoBehaviour
 		int levelNumber = int.Parse(levelNumberText);
 		if (levelNumber > 0)
 			levelNumber -= 1;
-		currentLevel = "Level" + levelNumber;
-		return currentLevel;
+		return "Level" + levelNumber;
 	}
 
 	string ReturnNextLevel(string currentLevel)
@@ -290,8 +289,7 @@ public class ButtonHandler : MonoBehaviour
 		string levelNumberText = currentLevel.Substring(5);
 		int levelNumber = int.Parse(levelNumberText);
 		levelNumber += 1;
-		currentLevel = "Level" + levelNumber;
-		return currentLevel;
+		return "Level" + levelNumber;
 	}
 
 	/// <summary>

@@ -55,9 +55,7 @@ public class DragableObject : MonoBehaviour
 
 	public Vector3 GetMousePosition()
 	{
-		Vector3 pos = Input.mousePosition;
-
-		return _camera.ScreenToWorldPoint(pos);
+		return _camera.ScreenToWorldPoint(Input.mousePosition);
 	}
 
 	/// <summary>
