@@ -175,8 +175,8 @@ public class ButtonHandler : MonoBehaviour
 		{
 			// The last record holds the block and where it was before that drag, so undo only
 			// steps back one move at a time.
-			Transform transformToMove = (GameManager.instance.objectHandlers[GameManager.instance.objectHandlers.Count - 1] as ObjectHandler).boxObject;
-			transformToMove.position = (GameManager.instance.objectHandlers[GameManager.instance.objectHandlers.Count - 1] as ObjectHandler).position;
+			ObjectHandler lastMove = GameManager.instance.objectHandlers[GameManager.instance.objectHandlers.Count - 1] as ObjectHandler;
+			lastMove.boxObject.position = lastMove.position;
 
 			GameManager.instance.objectHandlers.RemoveAt(GameManager.instance.objectHandlers.Count - 1);
 
